@@ -49,11 +49,11 @@ namespace GitlabVersioning
         /// <summary>
         /// URL of API routine
         /// </summary>
-        private const string APIGetTagFormat = @"https://gitlab.com/api/v4/projects/{0}/repository/tags";
+        private const string APIGetTagFormat = @"{0}/api/v4/projects/{1}/repository/tags";
         /// <summary>
         /// URL of API routine
         /// </summary>
-        private const string APIGetProjectFormat = @"https://gitlab.com/api/v4/projects/{0}";
+        private const string APIGetProjectFormat = @"{0}/api/v4/projects/{1}";
 
         /// <summary>
         /// Creates a tag list.
@@ -76,6 +76,11 @@ namespace GitlabVersioning
         /// Gets or sets the ID of the project.
         /// </summary>
         public int ProjectId { get; set; } = -1;
+
+        /// <summary>
+        /// Gets or sets the base address of the GitLab server whose API v4 is called.
+        /// </summary>
+        public string BaseUrl { get; set; } = "https://gitlab.com";
 
         /// <summary>
         /// Gets or sets the request timeout in milliseconds.
@@ -272,7 +277,7 @@ namespace GitlabVersioning
             HttpWebResponse response = null;
             try
             {
-                response = Helper.GetResponse(string.Format(APIGetTagFormat, ProjectId), Timeout, Proxy);
+                response = Helper.GetResponse(string.Format(APIGetTagFormat, BaseUrl, ProjectId), Timeout, Proxy);
             }
             catch (WebException e)
             {
@@ -328,7 +333,7 @@ namespace GitlabVersioning
             HttpWebResponse response = null;
             try
             {
-                response = Helper.GetResponse(string.Format(APIGetProjectFormat, ProjectId), Timeout, Proxy);
+                response = Helper.GetResponse(string.Format(APIGetProjectFormat, BaseUrl, ProjectId), Timeout, Proxy);
             }
             catch (WebException e)
             {
