@@ -15,14 +15,13 @@ namespace GitlabVersioning
         internal static Tag FromToken(JToken token)
         {
             var jc = token["commit"];
-            // A missing "release" token makes jr null, and reading its description then throws,
-            // which LoadTags(string) reports as a failure.
+            // A tag without a release has a null or missing "release" token: its notes are empty.
             var jr = token["release"];
 
             var tag = new Tag()
             {
                 TagName = token.Value<string>("name"),
-                ReleaseNotes = jr.Value<string>("description"),
+                ReleaseNotes = (jr as JObject)?.Value<string>("description") ?? string.Empty,
                 Commit = Commit.FromToken(token.Value<string>("message"), jc),
             };
 

@@ -130,6 +130,20 @@ namespace GitlabVersioning.Tests
         }
 
         [Fact]
+        public void LoadTags_KeepsTagsWithoutRelease()
+        {
+            var json = JArray.Parse(Json(("v1.2", Notes), ("v1.1", Notes), ("v1.0", Notes)));
+            json[0]["release"] = null;
+            ((JObject)json[1]).Remove("release");
+            var list = new TagList(1);
+
+            Assert.True(list.LoadTags(json.ToString()), list.LastError?.ToString());
+            Assert.Empty(list[0].Changes);
+            Assert.Empty(list[1].Releases);
+            Assert.Single(list[2].Releases);
+        }
+
+        [Fact]
         public void NameIndexer_IgnoresCaseOnRequest()
         {
             var list = new TagList(1);
