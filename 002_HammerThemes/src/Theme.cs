@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Drawing;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
@@ -37,7 +39,9 @@ namespace HammerThemes
             SetUseCustom(true);
             foreach (var color in Colors) {
                 if (!color.Enabled) {
-                    SetColorValue(color.Name, DefaultColors.FirstOrDefault(c => c.Name == color.Name).ColorString);
+                    // A colour that the defaults no longer hold has no default to go back to.
+                    var defaultColor = DefaultColors.FirstOrDefault(c => c.Name == color.Name);
+                    if (defaultColor != null) SetColorValue(color.Name, defaultColor.ColorString);
                     continue;
                 }
                 SetColorValue(color);
@@ -104,7 +108,7 @@ namespace HammerThemes
         }
 
         public static Theme LoadTheme(string fileName) {
-            var bf = new BinaryFormatter();
+            var bf = new BinaryFormatter { Binder = new ThemeBinder() };
             using (Stream sr = File.OpenRead(fileName)) {
                 var theme = (Theme)bf.Deserialize(sr);
                 foreach (var tc in theme.Colors) {
@@ -122,7 +126,7 @@ namespace HammerThemes
 
         public void SaveTheme(string fileName) {
             var bf = new BinaryFormatter();
-            using (Stream sw = File.OpenWrite(fileName)) {
+            using (Stream sw = File.Create(fileName)) {
                 bf.Serialize(sw, this);
             }
         }
@@ -134,6 +138,19 @@ namespace HammerThemes
                     throw new ArgumentException(String.Format("Type {0} is not cloneable!", item.GetType().Name));
                 }
                 yield return (T)cloneable.Clone();
+            }
+        }
+
+        // A theme file may come from anyone: only the types that a theme holds are made from it.
+        private sealed class ThemeBinder : SerializationBinder {
+            private static readonly Type[] ThemeTypes = { typeof(Theme), typeof(List<ThemeColor>), typeof(ThemeColor), typeof(Color) };
+
+            public override Type BindToType(string assemblyName, string typeName) {
+                var type = Type.GetType(typeName + ", " + assemblyName, false);
+                if (!ThemeTypes.Contains(type)) {
+                    throw new SerializationException(String.Format("{0} is not part of a theme.", typeName));
+                }
+                return type;
             }
         }
     }

@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Win32;
 using Xunit;
 
@@ -77,7 +79,6 @@ namespace HammerThemes.Tests
 
 			theme.SaveTheme(file);
 			var loaded = Theme.LoadTheme(file);
-			File.Delete(file);
 
 			Assert.Equal("Saved", loaded.Name);
 			var color = loaded.GetColor(scaled.Name);
@@ -89,6 +90,13 @@ namespace HammerThemes.Tests
 			Assert.Equal(defaultColor.Text, color.Text);
 			Assert.Equal(defaultColor.Description, color.Description);
 			Assert.True(loaded.Colors.First(c => c.Name == Theme.DefaultColors.First(d => d.Unused).Name).Unused);
+
+			// A file that holds anything but a theme is refused before its objects are made.
+			using (var stream = File.Create(file)) {
+				new BinaryFormatter().Serialize(stream, new Version(1, 2));
+			}
+			Assert.Throws<SerializationException>(() => Theme.LoadTheme(file));
+			File.Delete(file);
 		}
 
 		[Fact]
@@ -100,6 +108,8 @@ namespace HammerThemes.Tests
 			var disabled = theme.Colors.First(c => c != enabled);
 			disabled.ColorString = "4 5 6";
 			disabled.Enabled = false;
+			// A disabled colour that the defaults no longer hold, as in a theme from an older list.
+			theme.Colors.Add(new ThemeColor { Name = "Dropped" });
 
 			theme.Apply();
 
@@ -108,6 +118,7 @@ namespace HammerThemes.Tests
 				Assert.Equal("1 2 3", Registry.GetValue(key, enabled.Name, null));
 				Assert.Equal(1, Registry.GetValue(key, "Scale" + enabled.Name, null));
 				Assert.Equal(Theme.DefaultColors.First(c => c.Name == disabled.Name).ColorString, Registry.GetValue(key, disabled.Name, null));
+				Assert.Null(Registry.GetValue(key, "Dropped", null));
 			}
 			Assert.Equal("Applied", Theme.CurrentTheme);
 		}
