@@ -19,7 +19,25 @@ namespace GitlabVersioning
         /// <summary>
         /// Gets the original regex match for the text.
         /// </summary>
-        internal Match TextMatch { get; set; }
+        internal Match TextMatch
+        {
+            get
+            {
+                return _textMatch ?? (_textMatch = MarkdownReader.ApplyListFormat(_textFormatted, ListFormat.All));
+            }
+            set
+            {
+                _textMatch = value;
+                _textFormatted = value.Value;
+            }
+        }
+
+        /// <summary>
+        /// A Match is not serializable, so only its line is kept and matched again after deserialization.
+        /// </summary>
+        [NonSerialized]
+        private Match _textMatch;
+        private string _textFormatted;
 
         /// <summary>
         /// Gets the message for this change.

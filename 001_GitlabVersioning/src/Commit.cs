@@ -7,6 +7,7 @@ namespace GitlabVersioning
     /// <summary>
     /// Represents a commit.
     /// </summary>
+    [Serializable]
     public class Commit
     {
         /// <summary>

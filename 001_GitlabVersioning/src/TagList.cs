@@ -296,15 +296,18 @@ namespace GitlabVersioning
                     throw;
             }
 
-            // Get URI if enabled
-            if (PreloadAbsoluteUrl && string.IsNullOrEmpty(ProjectUrl))
-                LoadProjectInfo(false);
-
-            // Load JSON string
+            // The response is closed even when loading the project info throws.
             string json;
-            // The response itself is never disposed; only its stream is closed by the reader.
-            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-                json = reader.ReadToEnd();
+            using (response)
+            {
+                // Get URI if enabled
+                if (PreloadAbsoluteUrl && string.IsNullOrEmpty(ProjectUrl))
+                    LoadProjectInfo(false);
+
+                // Load JSON string
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    json = reader.ReadToEnd();
+            }
 
             // Try loading from JSON
             return LoadTags(json);
