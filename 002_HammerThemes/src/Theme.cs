@@ -60,7 +60,7 @@ namespace HammerThemes
         public static List<ThemeColor> DefaultColors { get; private set; }
 
         public static void PopulateDefaultColors() {
-            Theme.DefaultColors = JObject.Parse(ReadColors()).Value<JArray>("ThemeColors").ToObject<List<ThemeColor>>().ToList();
+            Theme.DefaultColors = JObject.Parse(ReadColors()).Value<JArray>("ThemeColors").ToObject<List<ThemeColor>>();
         }
 
         protected static string ReadColors() {
