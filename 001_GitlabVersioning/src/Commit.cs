@@ -67,7 +67,7 @@ namespace GitlabVersioning
         public override string ToString()
         {
             // The date is formatted with the current culture.
-            return $"{TagMessage} by {CommitterName} @ {CommittedDate.ToString()}";
+            return $"{TagMessage} by {CommitterName} @ {CommittedDate}";
         }
 
         /// <summary>
