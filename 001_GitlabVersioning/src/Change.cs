@@ -94,7 +94,7 @@ namespace GitlabVersioning
         internal static Change[] FromNotes(List<MarkdownSection> sections, TagList list)
         {
             // Find change log category
-            List<MarkdownSection> sectionsBackup = new List<MarkdownSection>();
+            List<MarkdownSection> changeLogSections = new List<MarkdownSection>();
             bool foundHeader = false;
             // With no change-log headers, every section but the first (the untitled preamble)
             // counts as changes.
@@ -102,7 +102,7 @@ namespace GitlabVersioning
             {
                 // For a single section, GetRange(1, 0) yields nothing and the fallback below uses
                 // all sections.
-                sectionsBackup.AddRange(sections.GetRange(1, sections.Count - 1));
+                changeLogSections.AddRange(sections.GetRange(1, sections.Count - 1));
             }
             else
             {
@@ -112,7 +112,7 @@ namespace GitlabVersioning
                     string title = subSec.Title.ToUpperInvariant();
                     if (list.ChangeLogHeaders.Any(c => c.ToUpperInvariant() == title))
                     {
-                        sectionsBackup.AddRange(sections.GetRange(i, sections.Count - i));
+                        changeLogSections.AddRange(sections.GetRange(i, sections.Count - i));
                         foundHeader = true;
                         break;
                     }
@@ -120,19 +120,19 @@ namespace GitlabVersioning
             }
 
             // When no header matches, all sections are used, starting with the preamble.
-            if (!sectionsBackup.Any())
-                sectionsBackup = sections;
+            if (!changeLogSections.Any())
+                changeLogSections = sections;
 
             // An untitled first section is the preamble, which gets the default category instead
             // of an empty title.
-            if (string.IsNullOrEmpty(sectionsBackup.First().Title))
+            if (string.IsNullOrEmpty(changeLogSections.First().Title))
                 foundHeader = true;
 
             // Split every change log item by lines and generate changes
             List<Change> changes = new List<Change>();
-            for (int i = 0; i < sectionsBackup.Count; i++)
+            for (int i = 0; i < changeLogSections.Count; i++)
             {
-                MarkdownSection sec = sectionsBackup[i];
+                MarkdownSection sec = changeLogSections[i];
                 // When a change-log header was found, that header's own section is listed under
                 // DefaultChangeCategory rather than its title.
                 string category = foundHeader && i == 0 ? list.DefaultChangeCategory : sec.Title;
